@@ -345,19 +345,19 @@ public class GameController : MonoBehaviour
         float calculatedRotation = CalculatedRotationSpeed;
 
         // The first two blocks rotate at full speed, the third at 80% and the fourth at 60%.
-        if (blockHolder.GetBlockRelatively(0).currentStatus == Block.BlockStatus.Moving)
+        if (blockHolder.GetBlockRelatively(0).currentStatus == BlockStatus.Active)
         {
             blockHolder.GetBlockRelatively(0).Movement(calculatedRotation);
         }
-        if (blockHolder.GetBlockRelatively(1).currentStatus == Block.BlockStatus.Moving)
+        if (blockHolder.GetBlockRelatively(1).currentStatus == BlockStatus.Active)
         {
             blockHolder.GetBlockRelatively(1).Movement(calculatedRotation);
         }
-        if (blockHolder.GetBlockRelatively(2).currentStatus == Block.BlockStatus.Moving)
+        if (blockHolder.GetBlockRelatively(2).currentStatus == BlockStatus.Active)
         {
             blockHolder.GetBlockRelatively(2).Movement(calculatedRotation * 0.8f);
         }
-        if (blockHolder.GetBlockRelatively(3).currentStatus == Block.BlockStatus.Moving)
+        if (blockHolder.GetBlockRelatively(3).currentStatus == BlockStatus.Active)
         {
             blockHolder.GetBlockRelatively(3).Movement(calculatedRotation * 0.6f);
         }

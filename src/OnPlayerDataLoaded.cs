@@ -64,7 +64,7 @@ public class OnPlayerDataLoaded : DraronexFramework.MVC.Command
         // on the shared theme data at every load.
         foreach (ThemeData themeData in dataManager.themeDatas)
         {
-            if(themeData.purchaseType == ThemePurchaseType.Normal || dataManager.playerData.HasTheme(themeData))
+            if(themeData.purchaseType == PurchaseType.Normal || dataManager.playerData.HasTheme(themeData))
             {
                 themeData.isAvailable = true;
                 dataManager.playerData.AddTheme(themeData);

@@ -86,10 +86,10 @@ public class PlayUI : UIComponent {
     }
 
     /// <summary>
-    /// The best score and crown appear only in Story mode. The score is then reset to 1.
+    /// The best score and crown appear only in Normal mode. The score is then reset to 1.
     /// </summary>
     public void Show () {
-        if (GameController.Instance.dataManager.gamePlayData.gamePlayMode == GamePlayMode.Story) {
+        if (GameController.Instance.dataManager.gamePlayData.gamePlayMode == GamePlayData.GamePlayMode.Normal) {
             bestScore.gameObject.SetActive (true);
             crown.gameObject.SetActive (true);
         } else {
@@ -121,10 +121,10 @@ public class PlayUI : UIComponent {
     public void SetScore (int score) {
         this.currentScore.rectTransform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
         this.currentScore.rectTransform.DOScale (1f, 0.2f).SetEase (Ease.OutSine);
-        if (dataManager.gamePlayData.gamePlayMode == GamePlayMode.Story) {
+        if (dataManager.gamePlayData.gamePlayMode == GamePlayData.GamePlayMode.Normal) {
             this.currentScore.text = score.ToString ();
         } else {
-            // Outside Story mode the score shows as "score / challengeScore". The font tag has to
+            // Outside Normal mode the score shows as "score / challengeScore". The font tag has to
             // match a TextMesh Pro font asset name.
             this.currentScore.text = score.ToString () + "<size=130><b> / <font=JosefinSans-Regular SDF><cspace=0.35em>" + dataManager.gamePlayData.challengeScore + "</cspace></font></b></size>";
         }

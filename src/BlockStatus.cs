@@ -1,0 +1,6 @@
+// Active blocks rotate; inactive ones stand still.
+public enum BlockStatus
+{
+    Active,
+    Inactive
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The close (X) button of a panel. The panel adds what a click does; this only plays the click
+/// sound.
+/// </summary>
+public class CloseButton : MonoBehaviour
+{
+    public Button button;
+    public SoundEffector soundEffector;
+
+    void Start()
+    {
+        button.onClick.AddListener(() =>
+        {
+            if (soundEffector != null) soundEffector.PlaySound("Click");
+        });
+    }
+}

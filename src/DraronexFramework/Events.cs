@@ -1,0 +1,4 @@
+// Namespace of the framework's events, imported by some panels.
+namespace DraronexFramework.Events
+{
+}

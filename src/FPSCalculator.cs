@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Frame rate meter of the scene; nothing reads it.
+/// </summary>
+public class FPSCalculator : MonoBehaviour
+{
+}

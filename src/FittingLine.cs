@@ -1,0 +1,15 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// The outline drawn on a block when a fit lands, and the guide shown during the tutorial.
+/// </summary>
+public class FittingLine : MonoBehaviour
+{
+    public float alpha;
+
+    public Tweener DoAlpha(float end, float duration)
+    {
+        return DOTween.To(() => alpha, x => alpha = x, end, duration).SetTarget(this);
+    }
+}

@@ -1,0 +1,14 @@
+public enum GameLanguage
+{
+    English,
+    Korean,
+    Japanese,
+    ChineseSimplified,
+    ChineseTraditional,
+    Portugues,
+    Italian,
+    Russian,
+    German,
+    Spanish,
+    Arabic
+}

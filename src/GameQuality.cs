@@ -1,0 +1,8 @@
+public enum GameQuality
+{
+    Best,
+    Medium,
+    Low,
+    Lower,
+    Lowest
+}
