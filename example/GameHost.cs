@@ -129,9 +129,9 @@ public class GameHost
         DataManager data = Scene.Get<DataManager>();
         UI ui = Scene.Get<UI>();
         StringBuilder screen = new StringBuilder();
-        screen.AppendFormat(CultureInfo.InvariantCulture, "[{0:0.00}s] phase {1} | score {2} | best {3} | coins {4} | paused {5} | blocked {6}\n",
+        screen.AppendFormat(CultureInfo.InvariantCulture, "[{0:0.00}s] phase {1} | score {2} | best {3} | coins {4} | paused {5} | blocked {6}{7}\n",
             Time.unscaledTime, game.CurrentPhase, (int)game.CurrentScore, (int)data.playerData.bestScore, data.playerData.coin,
-            game.IsPaused ? "yes" : "no", ui.IsBlocked ? "yes" : "no");
+            game.IsPaused ? "yes" : "no", ui.IsBlocked ? "yes" : "no", ui.holder.offsetMin.y > 0 ? " | banner" : "");
 
         BlockHolder blocks = Scene.Get<BlockHolder>();
         if (blocks.CurrentBlock != null && blocks.NextBlock != null)

@@ -30,6 +30,8 @@ public class SettingUI : UIComponent
 	public UITextButton restoreButton;
 	public UITextButton tapticButton;
 	public UITextButton testAdsButton;
+	public UITextButton graphicsButton;
+	public UITextButton resetButton;
 
 	public override void Start()
 	{
@@ -74,6 +76,14 @@ public class SettingUI : UIComponent
 		testAdsButton.button.onClick.AddListener(() =>
 		{
 			Heyzap.HeyzapAds.ShowMediationTestSuite();
+		});
+		graphicsButton.button.onClick.AddListener(() =>
+		{
+			DispatchEvent(new GamePlayEvent(ON_SETTING_GRAPHICS_CLICKED));
+		});
+		resetButton.button.onClick.AddListener(() =>
+		{
+			DispatchEvent(new GamePlayEvent(ON_SETTING_RESET_CLICKED));
 		});
 	}
 
