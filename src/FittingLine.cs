@@ -10,6 +10,6 @@ public class FittingLine : MonoBehaviour
 
     public Tweener DoAlpha(float end, float duration)
     {
-        return DOTween.To(() => alpha, x => alpha = x, end, duration).SetTarget(this);
+        return DOTweenShortcut.DoAlpha(this, end, duration);
     }
 }

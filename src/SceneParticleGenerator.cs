@@ -15,15 +15,6 @@ public class SceneParticleGenerator : MonoBehaviour
     // 파티클이 스크롤된 거리
     public float ScrollOffset { get; private set; }
 
-    void Awake()
-    {
-        if (blower == null)
-        {
-            blower = new GameObject("Blower").transform;
-            blower.parent = transform;
-        }
-    }
-
     // The particles scroll one unit with the stack.
     public void Scroll(float time)
     {

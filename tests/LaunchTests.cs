@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -7,16 +6,31 @@ using Xunit;
 
 public class LaunchTests
 {
+    // Job 1: loader, save loaded and stamped, quality and saved theme applied, title.
     [Fact]
-    public void LaunchShowsTheTitleAndStampsTheSave()
+    public void LaunchStampsTheSaveAppliesItAndShowsTheTitle()
     {
-        string save = Path.Combine(Path.GetTempPath(), "launch-" + Guid.NewGuid().ToString("N"));
+        string save = Play.NewSave();
         GameHost host = new GameHost(save);
+        Assert.Contains("loading 80%", host.Screen());
         string screen = host.Execute("wait 6");
-
         Assert.Contains("phase Title", screen);
         Assert.Contains("[titleUI]", screen);
-        Assert.NotEqual("", host.Scene.Get<DataManager>().playerData.firstPlayDate);
-        Assert.True(File.Exists(Path.Combine(save, "PlayerPrefs.json")));
+        Assert.DoesNotContain("loading", screen);
+
+        DataManager data = host.Scene.Get<DataManager>();
+        string first = data.playerData.firstPlayDate;
+        Assert.NotEqual("", first);
+        Assert.Equal(first, Play.Saved(save).firstPlayDate);
+        Assert.NotEqual("", Play.Saved(save).lastPlayDate);
+        data.playerData.currentThemeIndex = 1;
+        data.SaveData();
+
+        host = Play.Launch(save);
+        data = host.Scene.Get<DataManager>();
+        Assert.Equal(first, data.playerData.firstPlayDate);
+        Assert.Equal("Ocean", host.Scene.Get<GameController>().CurrentTheme.ID);
+        Assert.Equal(data.CurrentQualityData.targetHeightResolution, Screen.height);
+        Play.Delete(save);
     }
 }
