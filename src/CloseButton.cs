@@ -14,7 +14,7 @@ public class CloseButton : MonoBehaviour
     {
         button.onClick.AddListener(() =>
         {
-            if (soundEffector != null) soundEffector.PlaySound("Click");
+            soundEffector.PlaySound("Click");
         });
     }
 }

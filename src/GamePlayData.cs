@@ -58,11 +58,6 @@ public class GamePlayData
 
     public float NextBlockMovement()
     {
-        if (blockMovements == null || blockMovements.Length == 0)
-        {
-            return 1f;
-        }
-
         if (blockMovementIndex >= blockMovements.Length)
         {
             blockMovementIndex = 0;

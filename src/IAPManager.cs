@@ -29,30 +29,14 @@ public class IAPManager : MonoBehaviour
         client.InitStoreClient();
     }
 
-    /// <summary>
-    /// A missing product, or a store that was never set up, fails at once.
-    /// </summary>
     public void PurchaseProduct(ProductData product)
     {
-        if (client == null || product == null)
-        {
-            Debug.LogWarning("[IAPManager] purchase unavailable");
-            if (OnPurchaseFail != null) OnPurchaseFail();
-            return;
-        }
-
         Debug.Log("[IAPManager] purchase " + product.playstoreID);
         client.Purchase(product.playstoreID);
     }
 
     public void RestorePurchases()
     {
-        if (client == null)
-        {
-            if (OnRestoreFailed != null) OnRestoreFailed();
-            return;
-        }
-
         client.RestorePurchases();
     }
 
@@ -67,7 +51,7 @@ public class IAPManager : MonoBehaviour
 
     void HandlePurchaseFailed(object sender, ChannelEventArgs args)
     {
-        Debug.Log("[IAPManager] purchase failed " + (args != null ? args.Message : ""));
+        Debug.Log("[IAPManager] purchase failed " + args.Message);
         if (OnPurchaseFail != null) OnPurchaseFail();
     }
 
@@ -86,8 +70,6 @@ public class IAPManager : MonoBehaviour
 
     ProductData FindProduct(string productId)
     {
-        if (productDatas == null) return null;
-
         foreach (ProductData product in productDatas)
         {
             if (product.playstoreID == productId) return product;

@@ -40,15 +40,11 @@ public class PlayerData
 
     public bool HasTheme(ThemeData themeData)
     {
-        return themes != null && themes.Contains(themeData.ID);
+        return themes.Contains(themeData.ID);
     }
 
     public void AddTheme(ThemeData themeData)
     {
-        if (themes == null)
-        {
-            themes = new List<string>();
-        }
         if (!themes.Contains(themeData.ID))
         {
             themes.Add(themeData.ID);
@@ -61,14 +57,11 @@ public class PlayerData
         get
         {
             int count = 0;
-            if (challengeCompleted != null)
+            foreach (bool completed in challengeCompleted)
             {
-                foreach (bool completed in challengeCompleted)
+                if (completed)
                 {
-                    if (completed)
-                    {
-                        count++;
-                    }
+                    count++;
                 }
             }
             return count;

@@ -15,6 +15,6 @@ public class ShareManager : MonoBehaviour
     /// </summary>
     public void SharePromotionShot(string text)
     {
-        new NativeShare().SetText(text).Share();
+        Share(text);
     }
 }

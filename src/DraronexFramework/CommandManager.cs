@@ -26,7 +26,7 @@ namespace DraronexFramework.MVC
         public static void DispatchEvent(Event evt)
         {
             List<Action<Event>> list;
-            if (evt == null || evt.Type == null || !handlers.TryGetValue(evt.Type, out list))
+            if (!handlers.TryGetValue(evt.Type, out list))
             {
                 return;
             }

@@ -273,7 +273,7 @@ namespace UnityEngine
         {
             string root = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             if (string.IsNullOrEmpty(root)) root = Path.GetTempPath();
-            return Path.Combine(root, "BlockFit");
+            return Path.Combine(root, "HeadlessPlayer");
         }
     }
 }
