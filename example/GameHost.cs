@@ -157,9 +157,10 @@ public class GameHost
     static string Panel(UIComponent panel)
     {
         StringBuilder text = new StringBuilder("[" + panel.name + "]");
-        foreach (TextMeshProUGUI label in panel.GetComponentsInChildren<TextMeshProUGUI>().Where(l => l.color.a > 0f && l.text.Trim().Length > 0))
+        // A transparent label (faded out, or between two blinks) is marked as such.
+        foreach (TextMeshProUGUI label in panel.GetComponentsInChildren<TextMeshProUGUI>().Where(l => l.text.Trim().Length > 0))
         {
-            text.Append(" " + label.name + ": \"" + label.text + "\"");
+            text.Append(" " + label.name + ": \"" + label.text + "\"" + (label.color.a > 0f ? "" : " (faded)"));
         }
         string[] buttons = panel.GetComponentsInChildren<Button>().Where(b => b.transform != panel.transform).Select(b => Path(panel.transform, b.transform)).ToArray();
         if (buttons.Length > 0)
