@@ -21,14 +21,14 @@ public class OnQualityChanged : Command {
       {
         originWidth = Screen.width;
         originHeight = Screen.height;
+
+        // At launch the processor frequency, not the stored value, decides the quality; a later
+        // run applies the quality the player chose.
+        if(SystemInfo.processorFrequency <= 1600)
+          dataManager.playerData.quality = GameQuality.Lower;
+        if(SystemInfo.processorFrequency > 1600)
+          dataManager.playerData.quality = GameQuality.Medium;
       }
-      
-    // The processor frequency, not the stored value, decides the quality here, so any earlier
-    // choice is overwritten each time this runs.
-    if(SystemInfo.processorFrequency <= 1600)
-      dataManager.playerData.quality = GameQuality.Lower;
-    if(SystemInfo.processorFrequency > 1600)
-      dataManager.playerData.quality = GameQuality.Medium;
 
     Debug.Log("[Quality] Quality Setted to : " + dataManager.playerData.quality);
 

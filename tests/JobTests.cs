@@ -377,9 +377,12 @@ public class JobTests
         Assert.True(AudioListener.pause);
         Assert.False(Play.Saved(save).sound);
 
-        host.Scene.Get<DataManager>().playerData.quality = GameQuality.Best;
+        DataManager data = host.Scene.Get<DataManager>();
+        data.playerData.quality = GameQuality.Medium;
         host.Execute("click settingUI/graphicsButton");
-        Assert.Equal(GameQuality.Medium, Play.Saved(save).quality);
+        Assert.Equal(GameQuality.Low, Play.Saved(save).quality);
+        Assert.Equal(GameQuality.Low, data.playerData.quality);
+        Assert.Equal(data.lowQualityData.targetHeightResolution, Screen.height);
 
         host.Execute("click settingUI/facebookLikeButton");
         host.Execute("wait 0.4");
