@@ -151,12 +151,14 @@ public class ADSManager : MonoBehaviour
 
     public void RewardedCall()
     {
-        // Clears the callback after invoking it so a duplicate reward event cannot pay twice.
-        if (OnAdsSucceed != null)
-        {
-            OnAdsSucceed();
-        }
+        // Clears the callback before invoking it so a duplicate reward event cannot pay twice, and
+        // a callback that asks for another video keeps the one it stores.
+        Action succeed = OnAdsSucceed;
         OnAdsSucceed = null;
+        if (succeed != null)
+        {
+            succeed();
+        }
     }
 
     public void InitSDK()

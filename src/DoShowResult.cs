@@ -217,11 +217,14 @@ public class DoShowResult : Command
                     adsManager.HideBanner();
                     adsManager.ShowInterstitial();
                 }
-
-                // Reset happens even for no-ads players, keeping the cycle length the same for
-                // everyone.
-                dataManager.playerData.adsCount = 0;
             }
+        }
+
+        // Reset happens even for no-ads players and offline rounds, keeping the cycle length the
+        // same for everyone.
+        if (dataManager.playerData.adsCount >= 3)
+        {
+            dataManager.playerData.adsCount = 0;
         }
         ui.DisBlock();
     }

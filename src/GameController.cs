@@ -455,7 +455,7 @@ public class GameController : MonoBehaviour
             // amount so the two always total 1.
             if (fitCombo > 14)
             {
-                bgmPlayer.ChoirVolume = Mathf.Min((fitCombo - 14) / 15f);
+                bgmPlayer.ChoirVolume = Mathf.Min((fitCombo - 14) / 15f, 1f);
             }
             else
             {

@@ -38,7 +38,10 @@ public class LanguageUI : UIComponent {
             DispatchEvent (new GamePlayEvent (ON_LANGUAGE_CLOSE_CLICKED));
         });
 
-        dataManager.playerData.language = GameLanguage.ChineseSimplified;
+        // Simplified Chinese is the default until the player picks a language.
+        if (!dataManager.playerData.languageChangedByUser) {
+            dataManager.playerData.language = GameLanguage.ChineseSimplified;
+        }
     }
 
     public override void ResetText () {

@@ -19,7 +19,7 @@ public class LanguageUIButton : MonoBehaviour {
             this.GetComponent<RectTransform> ().DOScale (0.9f, 0.2f).From ().SetEase (Ease.OutSine);
         });
 
-        this.button.gameObject.SetActive (false);
+        this.button.gameObject.SetActive (true);
     }
 
     /// <summary>

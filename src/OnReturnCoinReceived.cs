@@ -34,6 +34,7 @@ public class OnReturnCoinReceived : Command {
       DelayedCaller.DelayedCall(0.3f, ui.DisBlock);
     };
     ui.popupDimming.Show();
+    ui.confirmPopupUI.Show(dataManager.gameTextData.CoinReceived.Text.Replace("<coin>", eventObject.num.ToString()));
     DelayedCaller.DelayedCall(0.3f, ui.DisBlock);
   }
 }

@@ -99,6 +99,7 @@ public class WatchAdUI : UIComponent
         }
 
         isRevivalPanel = true;
+        watchAdResult = null;
         WatchAd.text = "观看广告复活" ;
         CoinAmount.text = "观看";
 

@@ -438,6 +438,7 @@ public class JobTests
         host.Execute("wait 0.4");
         host.Execute("click settingUI/languageButton");
         Assert.Contains("[languageUI] Setting: \"Settings\" Language: \"- Language -\"", host.Execute("wait 0.7"));
+        Assert.All(host.Scene.Get<UI>().languageUI.buttons, b => Assert.True(b.button.gameObject.activeInHierarchy));
 
         string screen = host.Execute("click languageUI/ChineseSimplified");
         Assert.Contains("Language: \"- 语言 -\"", screen);

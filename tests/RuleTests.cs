@@ -307,4 +307,17 @@ public class RuleTests
         Assert.Equal(6, Play.Saved(save).playCount);
         Play.Delete(save);
     }
+
+    [Fact]
+    public void ReturnCoinsArePaidOnConfirm()
+    {
+        string save = Play.NewSave();
+        GameHost host = Play.ToHome(save);
+        host.Scene.Get<GameController>().DispatchEvent(new GamePlayEvent(GamePlayEvent.ON_RETURN_COIN_RECEIVED, 30));
+        Assert.Contains("message: \"You got 30 coins!\"", host.Execute("wait 0.6"));
+        host.Execute("click confirmPopupUI/confirmButton");
+        host.Execute("wait 1");
+        Assert.Equal(30, Play.Saved(save).coin);
+        Play.Delete(save);
+    }
 }
