@@ -21,16 +21,13 @@ public class LanguageUI : UIComponent {
         base.Start ();
 
         foreach (LanguageUIButton button in buttons) {
-            // The click delegates reach the panel through this local rather than through the loop
-            // variable.
-            var _laguage = this;
             button.button.onClick.AddListener (delegate {
-                _laguage.dataManager.playerData.language = button.language;
-                _laguage.dataManager.playerData.languageChangedByUser = true;
-                _laguage.ResetText ();
-                _laguage.ResetColor ();
-                _laguage.DispatchEvent (new GamePlayEvent (ON_LANGUAGE_CHANGED));
-                _laguage.dataManager.SaveData ();
+                dataManager.playerData.language = button.language;
+                dataManager.playerData.languageChangedByUser = true;
+                ResetText ();
+                ResetColor ();
+                DispatchEvent (new GamePlayEvent (ON_LANGUAGE_CHANGED));
+                dataManager.SaveData ();
             });
         }
 

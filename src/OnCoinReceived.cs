@@ -17,10 +17,9 @@ public class OnCoinReceived : DraronexFramework.MVC.Command
     /// </summary>
     public override void Execute(eDriven.Core.Events.Event evt)
     {
-        GamePlayEvent tb_evt = evt as GamePlayEvent;
-
-        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "Coin", tb_evt.num, "Reward", "Coin");
         GamePlayEvent eventObject = evt as GamePlayEvent;
+
+        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "Coin", eventObject.num, "Reward", "Coin");
 
         ui.Block();
         ui.confirmPopupUI.OnConfirmClicked = () =>

@@ -11,10 +11,9 @@ public class OnReturnCoinReceived : Command {
   public override void Execute(eDriven.Core.Events.Event evt)
   {
     // Analytics record the reward as soon as the popup opens, before the player confirms.
-    GamePlayEvent _event = evt as GamePlayEvent;
-    GameAnalyticsSDK.GameAnalytics.NewDesignEvent("ReturnReward", (float)_event.num);
-    GameAnalyticsSDK.GameAnalytics.NewResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coin", (float)_event.num, "Reward", "Coin");
     GamePlayEvent eventObject = evt as GamePlayEvent;
+    GameAnalyticsSDK.GameAnalytics.NewDesignEvent("ReturnReward", eventObject.num);
+    GameAnalyticsSDK.GameAnalytics.NewResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coin", eventObject.num, "Reward", "Coin");
     ui.Block();
     // Assignment replaces any earlier confirm handler, so only this reward is granted on confirm.
     ui.confirmPopupUI.OnConfirmClicked = delegate
