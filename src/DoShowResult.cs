@@ -55,13 +55,13 @@ public class DoShowResult : Command
 
                 // Scores are bucketed upward to the next multiple of ten, e.g. 37 reports
                 // "ScoreGroup:40" and 40 stays "ScoreGroup:40".
-                GameAnalytics.NewDesignEvent("ScoreGroup:" + (Math.Ceiling((int)gameController.CurrentScore / 10f) * 10));
-                GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, dataManager.gamePlayData.gamePlayMode.ToString(), (int)gameController.CurrentScore);
+                GameAnalytics.NewDesignEvent("ScoreGroup:" + (Math.Ceiling(gameController.CurrentScore / 10f) * 10));
+                GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, dataManager.gamePlayData.gamePlayMode.ToString(), gameController.CurrentScore);
                 // The stored best score is read here, before it is raised below, so the result
                 // screen compares against the previous best.
-                ui.resultUI.ShowNormalSucceed((int)dataManager.playerData.bestScore, (int)gameController.CurrentScore);
-                ui.coinUI.ShowResultCoin((int)gameController.EarnedCoin);
-                socialManager.ReportBestscore((int)gameController.CurrentScore);
+                ui.resultUI.ShowNormalSucceed(dataManager.playerData.bestScore, gameController.CurrentScore);
+                ui.coinUI.ShowResultCoin(gameController.EarnedCoin);
+                socialManager.ReportBestscore(gameController.CurrentScore);
                 foreach (Creature creature in creatures)
                     creature.MakeEnding();
                 soundEffector.PlaySound("ShowResult");
@@ -73,10 +73,10 @@ public class DoShowResult : Command
 
                 // A challenge succeeds only on an exact match with the target; overshooting counts
                 // as failure.
-                if ((int)gameController.CurrentScore == dataManager.gamePlayData.challengeScore)
+                if (gameController.CurrentScore == dataManager.gamePlayData.challengeScore)
                 {
-                    GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, dataManager.gamePlayData.gamePlayMode.ToString(), (int)gameController.CurrentScore);
-                    ui.resultUI.ShowChallengeSucceed((int)gameController.CurrentScore);
+                    GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, dataManager.gamePlayData.gamePlayMode.ToString(), gameController.CurrentScore);
+                    ui.resultUI.ShowChallengeSucceed(gameController.CurrentScore);
                     foreach (Creature creature in creatures)
                         creature.MakeEnding();
                     soundEffector.PlaySound("ShowResult");
@@ -85,8 +85,8 @@ public class DoShowResult : Command
                 }
                 else
                 {
-                    GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, dataManager.gamePlayData.gamePlayMode.ToString(), (int)gameController.CurrentScore);
-                    ui.resultUI.ShowChallengeFailed((int)gameController.CurrentScore);
+                    GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, dataManager.gamePlayData.gamePlayMode.ToString(), gameController.CurrentScore);
+                    ui.resultUI.ShowChallengeFailed(gameController.CurrentScore);
                     foreach (Creature creature in creatures)
                         creature.MakeSad();
                     soundEffector.PlaySound("Disappoint");
@@ -94,9 +94,7 @@ public class DoShowResult : Command
                 break;
         }
 
-        // Comparison is done on truncated integers, so a fractional gain within the same whole
-        // number does not replace the best score.
-        if ((int)dataManager.playerData.bestScore < (int)gameController.CurrentScore)
+        if (dataManager.playerData.bestScore < gameController.CurrentScore)
         {
             dataManager.playerData.bestScore = gameController.CurrentScore;
 
@@ -151,7 +149,7 @@ public class DoShowResult : Command
 
         // Counters are updated and saved before the ad logic reads them, so the free-gift and ad
         // checks see this round already counted.
-        dataManager.playerData.coin += (Int32)gameController.EarnedCoin;
+        dataManager.playerData.coin += gameController.EarnedCoin;
         dataManager.playerData.playCount++;
         dataManager.playerData.adsCount++;
         dataManager.playerData.squarePromoAdsCount++;

@@ -43,7 +43,7 @@ public class DoStartGame : Command
     {
         // The score is sent before the reset below, so this start event carries whatever score the
         // previous run left.
-        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start, dataManager.gamePlayData.gamePlayMode.ToString(), (int)(gameController.CurrentScore));
+        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start, dataManager.gamePlayData.gamePlayMode.ToString(), gameController.CurrentScore);
 		GameAnalytics.NewDesignEvent ("ThemePlay:" + gameController.CurrentTheme.ID);
 
         DelayedCaller.KillEvery();

@@ -76,14 +76,14 @@ public class OnChallengeSucceed : Command
 
         gameController.CurrentScore ++;
 
-        ui.playUI.SetScore((int)gameController.CurrentScore);
+        ui.playUI.SetScore(gameController.CurrentScore);
 
         soundEffector.PlaySound("Fit", 1, 1f);
         DelayedCaller.DelayedCall(0.11f, () =>
         {
             // The completion melody plays only when this fit reaches the target challenge score
             // exactly.
-            if((int)gameController.CurrentScore == dataManager.gamePlayData.challengeScore)
+            if(gameController.CurrentScore == dataManager.gamePlayData.challengeScore)
             {
                 soundEffector.PlayCompleteMelody();
             }

@@ -154,11 +154,10 @@ public class OnInsertFailed : DraronexFramework.MVC.Command {
 			if (gameController.IsInternetAvailable == false) useSaveLife = false;
 			if (dataManager.gamePlayData.saveLifeEnabled == false) useSaveLife = false;
 			if (gameController.SaveLifeUsed) useSaveLife = false;
-			if ((int)gameController.CurrentScore < dataManager.gamePlayData.minimumScoreForSaveLife) useSaveLife = false;
-			// Both scores are cast to int, then divided as floats, so the ratio compares
-			// whole-number scores. If bestScore is 0, the result is infinity or NaN, and neither
-			// is below the minimum.
-			if ((float)(int)gameController.CurrentScore / (float)(int)dataManager.playerData.bestScore < dataManager.gamePlayData.minimumBestScoreRatioForSaveLife) useSaveLife = false;
+			if (gameController.CurrentScore < dataManager.gamePlayData.minimumScoreForSaveLife) useSaveLife = false;
+			// The scores are divided as floats. If bestScore is 0, the result is infinity or NaN,
+			// and neither is below the minimum.
+			if ((float)gameController.CurrentScore / dataManager.playerData.bestScore < dataManager.gamePlayData.minimumBestScoreRatioForSaveLife) useSaveLife = false;
 
 			if (useSaveLife) {
 				CommandManager.DispatchEvent(new GamePlayEvent("DoShowSaveLife"));

@@ -68,7 +68,7 @@ public class OnQualityChanged : Command {
   {
     get
     {
-      float screenRatio = (float)TargetHeight / (float)originHeight;
+      float screenRatio = (float)TargetHeight / originHeight;
 
       return (originWidth * screenRatio).ToInt();
     }

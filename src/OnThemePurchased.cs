@@ -21,7 +21,7 @@ public class OnThemePurchased : Command {
   public override void Execute(eDriven.Core.Events.Event evt)
   {
     GamePlayEvent _event = evt as GamePlayEvent;
-    GameAnalyticsSDK.GameAnalytics.NewResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Sink, "Coin", (float)_event.themeData.price, "Theme", _event.themeData.ID);
+    GameAnalyticsSDK.GameAnalytics.NewResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Sink, "Coin", _event.themeData.price, "Theme", _event.themeData.ID);
     GameAnalyticsSDK.GameAnalytics.NewDesignEvent("ThemeUnlock:" + _event.themeData.ID);
     // The 0.15s shrink ends just before the 0.16s delayed swap, so the skin change happens while
     // the block is small.
