@@ -36,7 +36,7 @@ public class ADSManager : MonoBehaviour
 
     public ChannelAdsClient RewardVideoAd2;
     public float ShowRevivalAdTime;
-    public int _isRevivalAdCount = 2;
+    public int _revivalAdCount = 2;
 
     public void Initialize(ConfigurationData configurationData)
     {
@@ -51,7 +51,7 @@ public class ADSManager : MonoBehaviour
         }
         
         _instance = this;
-        _isRevivalAdCount = 2;
+        _revivalAdCount = 2;
     }
 
     public void ShowCrossPromotionBanner()
@@ -89,7 +89,7 @@ public class ADSManager : MonoBehaviour
     {
         Utils.Log("[ADSManager] Hide banner.");
     }
-    public void DestoryBanner()
+    public void DestroyBanner()
     {
         Utils.Log("[ADSManager] Hide banner.");
     }
@@ -138,7 +138,7 @@ public class ADSManager : MonoBehaviour
             RewardedCall();
             return;
         }
-        _instance._isRevivalAdCount = 2;
+        _instance._revivalAdCount = 2;
         // If there is no reward client, the reward is granted immediately.
         if (RewardVideoAd == null)
         {

@@ -14,6 +14,6 @@ public class DoHideBanner : DraronexFramework.MVC.Command
         ui.holder.offsetMin = new Vector2(0, 0);
         ui.holder.offsetMax = new Vector2(0, 0);
 
-        adsManager.DestoryBanner();
+        adsManager.DestroyBanner();
     }
 }

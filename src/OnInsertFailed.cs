@@ -57,7 +57,7 @@ public class OnInsertFailed : DraronexFramework.MVC.Command {
             // interstitial.
             if (ADSManager._instance.ShowRevivalAdTime <= 0)
             {
-                ADSManager._instance._isRevivalAdCount--;
+                ADSManager._instance._revivalAdCount--;
             }
             // Challenge mode always offers a revive and does not use up RevivalCount; otherwise
             // the offer is limited by RevivalCount.
@@ -128,12 +128,12 @@ public class OnInsertFailed : DraronexFramework.MVC.Command {
             else RevivalCount = 2;
 
             // Every second counted game over shows an interstitial and restarts the counter at 2.
-            if (ADSManager._instance._isRevivalAdCount <= 0)
+            if (ADSManager._instance._revivalAdCount <= 0)
             {
-                ADSManager._instance._isRevivalAdCount = 2;
+                ADSManager._instance._revivalAdCount = 2;
                 ADSManager._instance.ShowInterstitial("2");
             }
-            GarleTraSDK.Channel.Utils.Log("时间:" + ADSManager._instance.ShowRevivalAdTime + "__次数:" + ADSManager._instance._isRevivalAdCount);
+            GarleTraSDK.Channel.Utils.Log("时间:" + ADSManager._instance.ShowRevivalAdTime + "__次数:" + ADSManager._instance._revivalAdCount);
 
             _isRevival = false;
             gameController.FitCombo = 0;

@@ -9,7 +9,7 @@ public class UnderBannerButton : MonoBehaviour {
 	public Button button;
 	public TextMeshProUGUI Text;
 	public Action OnUnderBannerClicked;
-	public SoundEffector soundEfffector;
+	public SoundEffector soundEffector;
 
 	void Start () {
 		button.onClick.AddListener(() =>
@@ -17,7 +17,7 @@ public class UnderBannerButton : MonoBehaviour {
 			// With From(), scale starts at 0.9 and returns to its current value as press feedback.
 			// The callback is optional.
 			GetComponent<RectTransform>().DOScale(0.9f, 0.2f).From().SetEase(Ease.OutSine);
-			soundEfffector.PlaySound("Click", 1f, 1f);
+			soundEffector.PlaySound("Click", 1f, 1f);
 			if (OnUnderBannerClicked != null) OnUnderBannerClicked();
 		});
 	}
