@@ -20,7 +20,7 @@ public class OnResultScoreClicked : Command
 
         DelayedCaller.DelayedCall(0.3f, socialManager.ShowLeaderBoard);
         DelayedCaller.DelayedCall(0.3f, ui.DisBlock);
-        transform.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -28,7 +28,7 @@ public class OnResultScoreClicked : Command
     /// </summary>
     void Start()
     {
-        transform.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         Utils.Log("OnResultScoreClicked Start");
     }
 }

@@ -49,7 +49,7 @@ public class OnThemePurchased : Command {
       block.transform.DOScale(1, 0.5f).SetEase(Ease.OutBack);
       // Spins from 600 down to the current rotation; if the tween is killed early, the rotation is
       // set to 10.
-      DOTween.To(() => block.Rotation, x => block.Rotation = x, 600, 2f).From().SetEase(Ease.OutSine).OnKill(delegate {block.Rotation = 10;});;
+      DOTween.To(() => block.Rotation, x => block.Rotation = x, 600, 2f).From().SetEase(Ease.OutSine).OnKill(delegate {block.Rotation = 10;});
     });
 
     // The lock icon is removed at once, before the delayed skin swap.

@@ -73,7 +73,7 @@ public class UnderBannerUI : UIComponent
         underBannerReview.Text.text = dataManager.gameTextData.UnderBannerReview.Text.Replace("<coin>", dataManager.configurationData.rewardReviewCoin.ToString());
         underBannerNoAds.Text.text = dataManager.gameTextData.UnderBannerNoAds.Text;
         underBannerNoAdsSale.Text.text = "观看广告,金币X2";
-        underBannerRewardAds.Text.text = dataManager.gameTextData.UnderBannerRewardAds.Text.Replace("<coin>", dataManager.configurationData.bannerRewardAdCoin.ToString()); ;
+        underBannerRewardAds.Text.text = dataManager.gameTextData.UnderBannerRewardAds.Text.Replace("<coin>", dataManager.configurationData.bannerRewardAdCoin.ToString());
     }
 
     /// <summary>

@@ -64,7 +64,7 @@ public class WatchAdUI : UIComponent
             // Matches by exact object name; any child named "Plus" or "Coin" counts.
             if (childs[i].name == "Plus" || childs[i].name == "Coin")
             {
-                childs[i].transform.gameObject.SetActive(true);
+                childs[i].gameObject.SetActive(true);
             }
         }
 
@@ -94,7 +94,7 @@ public class WatchAdUI : UIComponent
         {
             if (childs[i].name == "Plus" || childs[i].name == "Coin")
             {
-                childs[i].transform.gameObject.SetActive(true);
+                childs[i].gameObject.SetActive(true);
             }
         }
 
@@ -141,7 +141,7 @@ public class WatchAdUI : UIComponent
         {
             if (childs[i].name == "Plus" || childs[i].name == "Coin")
             {
-                childs[i].transform.gameObject.SetActive(false);
+                childs[i].gameObject.SetActive(false);
             }
         }
 
