@@ -10,7 +10,7 @@ public class ReceiptInformation
     //  store message
     public string Store                 = string.Empty;
     
-    //  store order age
+    //  store order id
     public string TransactionID         = string.Empty;
 
     //  Google参数
@@ -23,9 +23,9 @@ public class ReceiptInformation
 [Serializable]
 public class ReceiptPayLoad
 {
-    //  store message
+    //  purchase data
     public string json              = string.Empty;
 
-    //  store order age
+    //  signature of the purchase data
     public string signature         = string.Empty;		
 }
