@@ -6,7 +6,7 @@ using Xunit;
 
 public class LaunchTests
 {
-    // Job 1: loader, save loaded and stamped, quality and saved theme applied, title.
+    // Loader, save loaded and stamped, quality and saved theme applied, title.
     [Fact]
     public void LaunchStampsTheSaveAppliesItAndShowsTheTitle()
     {

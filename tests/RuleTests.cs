@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on, on the objects of the running game.
+// The rules the features rest on, on the objects of the running game.
 public class RuleTests
 {
     [Fact]

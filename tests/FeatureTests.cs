@@ -4,10 +4,9 @@ using Leaderboards;
 using UnityEngine;
 using Xunit;
 
-// One test for each job a player can do, through the scene the start builds.
-public class JobTests
+// One test for each thing a player can do, through the scene the start builds.
+public class FeatureTests
 {
-    // Job 2
     [Fact]
     public void TitleTapStartsTheTutorialThenHome()
     {
@@ -22,7 +21,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 3
     [Fact]
     public void TutorialWaitsGuidesAndEndsAtScoreFour()
     {
@@ -51,7 +49,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 4
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -71,7 +68,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 5
     [Fact]
     public void TapOnFitSeatsTheBlockScoresAndSpeedsUp()
     {
@@ -95,7 +91,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 6
     [Fact]
     public void TapOffFitBumpsBackLowerUntilTheRunIsOver()
     {
@@ -118,7 +113,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 7
     [Fact]
     public void RevivalAdGoesOnAndClosingEndsTheRun()
     {
@@ -140,7 +134,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 8 (and save life once per run)
     [Fact]
     public void SaveLifeCountsDownAndItsAdContinuesTheRunOnce()
     {
@@ -162,7 +155,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 9
     [Fact]
     public void ResultShowsTheScoreAgainstTheBestAndSavesCoinsAndPlays()
     {
@@ -188,7 +180,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 10
     [Fact]
     public void TapOnTheResultGoesHomeAndTheNextGameStartsClean()
     {
@@ -215,7 +206,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 11
     [Fact]
     public void ChallengeStageReachedExactlyIsSavedAndBackToTheList()
     {
@@ -242,7 +232,7 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 11: a failed stage
+    // A failed stage
     [Fact]
     public void ChallengeMissedShowsFailedAndSavesNothing()
     {
@@ -261,7 +251,7 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 11: every stage done
+    // Every stage done
     [Fact]
     public void LastChallengeStageGrantsTheChallengeThemeOnce()
     {
@@ -293,7 +283,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 12
     [Fact]
     public void SwipeToACoinThemeAndUnlockIt()
     {
@@ -316,7 +305,7 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 12: too few coins
+    // Too few coins
     [Fact]
     public void UnlockWithTooFewCoinsOnlyBeeps()
     {
@@ -332,7 +321,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 13
     [Fact]
     public void WatchAdOnALockedThemePlaysIt()
     {
@@ -348,7 +336,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 14
     [Fact]
     public void UnderBannerRewardAdPaysCoinsOnConfirm()
     {
@@ -365,7 +352,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 15
     [Fact]
     public void SettingsToggleSoundQualityOpenLinksAndResetTheSave()
     {
@@ -404,7 +390,7 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 15: a paid no-ads purchase
+    // A paid no-ads purchase
     [Fact]
     public void PaidNoAdsHidesTheBanner()
     {
@@ -428,7 +414,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 16
     [Fact]
     public void LanguageChosenChangesTextsAndIsSaved()
     {
@@ -454,7 +439,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 17
     [Fact]
     public void BackKeyOnHomeAsksBeforeQuitting()
     {
@@ -468,7 +452,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 18
     [Fact]
     public void FocusLossAndCrossPromotionPauseUntilResumed()
     {
@@ -498,7 +481,7 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 19: share, like and review
+    // Share, like and review
     [Fact]
     public void UnderBannerShareLikeAndReviewPayTheirCoins()
     {
@@ -536,7 +519,7 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 19: the character offers
+    // The character offers
     [Theory]
     [InlineData("underBannerFacebook", "Friends")]
     [InlineData("underBannerInstagram", "Snapshot")]
@@ -555,7 +538,7 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 19: no ads, and the no-ads sale on the 100th play
+    // No ads, and the no-ads sale on the 100th play
     [Fact]
     public void UnderBannerNoAdsOffersBuyOnlyWhenPaid()
     {
@@ -583,7 +566,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 20
     [Fact]
     public void NormalResultReportsTheScoreAndOpensTheBoard()
     {
@@ -602,7 +584,6 @@ public class JobTests
         Play.Delete(save);
     }
 
-    // Job 21
     [Fact]
     public void TestKeysGiveCoinsAndResetTheSave()
     {
